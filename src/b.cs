@@ -6,6 +6,7 @@ using System;
 namespace TicTacToe
 {
 public sealed partial class BoardRow : IEnumerable, IEnumerable<char>{
+public char[] NullBasedArray;
 public BoardRow(){NullBasedArray = new char[(3-1+1)];}
 public BoardRow Clone()
 {
@@ -48,6 +49,21 @@ return true;
 }
 }
 return false;
+}
+}
+public sealed class arrayOfChar{
+public BoardRow[] NullBasedArray;
+public arrayOfChar(){NullBasedArray = new BoardRow[(3-1+1)]; for (int __loopvar = 0; __loopvar < 3; __loopvar++) NullBasedArray[__loopvar] = new BoardRow();}
+public arrayOfChar Clone()
+{
+arrayOfChar __tmp = new arrayOfChar();
+for (int __loopvar = 0; __loopvar < 3; __loopvar++) __tmp.NullBasedArray[__loopvar] = NullBasedArray[__loopvar].Clone();
+return __tmp;
+}
+[IndexerName("index")]
+internal BoardRow this[int param]
+{
+get {return NullBasedArray[param-1];}
 }
 }
 }
