@@ -275,6 +275,13 @@ namespace TicTacToe
     {
       if ((object)Grid == null) Grid = new arrayOfChar();
     }
+
+    public static void Main()
+    {
+      Configure();
+      EnsureGrid();
+      PlayGame();
+    }
   }
 
 public class ProgramMarkerAttribute : Attribute
