@@ -254,6 +254,49 @@ namespace TicTacToe
           win = true;
         }
       
+      count = 0;
+      //Achieving a victory with X from top to bottom
+      for (ColumnIndex = 1; ColumnIndex <= 3; ++ColumnIndex) {
+        for (RowIndex = 1; RowIndex <= 3; ++RowIndex) {
+          if (Grid[RowIndex].NullBasedArray[ColumnIndex-1] == 'X') {
+            count += 1;
+          }
+        }
+        if (count < 3) {
+          count = 0;
+        } else {
+          break;
+        }
+      }
+      
+      if (count == 3) 
+        {
+          PABCSystem.PABCSystem.Writeln("Игра окончена!");
+          PABCSystem.PABCSystem.Writeln("Победитель - X");
+          win = true;
+        }
+      
+      count = 0;
+      //Achieving a victory with O from top to bottom
+      for (ColumnIndex = 1; ColumnIndex <= 3; ++ColumnIndex) {
+        for (RowIndex = 1; RowIndex <= 3; ++RowIndex) {
+          if (Grid[RowIndex].NullBasedArray[ColumnIndex-1] == 'O') {
+            count = (byte)(count+1);
+          }
+        }
+        if (count < 3) {
+          count = 0;
+        } else {
+          break;
+        }
+      }
+      if (count == 3) 
+        {
+          PABCSystem.PABCSystem.Writeln("Игра окончена!");
+          PABCSystem.PABCSystem.Writeln("Победитель - O");
+          win = true;
+        }
+      
     }
         while (!(win == bc) && step < 9);
         PABCSystem.PABCSystem.Readln();

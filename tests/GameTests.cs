@@ -102,6 +102,15 @@ namespace TicTacToe.Tests
         }
 
         [Fact]
+        public void XWinsDownAColumn()
+        {
+            string output = Game.Play("X\n1 1\n2 1\n3 1\n", 1, 2, 2, 2);
+
+            Assert.Contains("X O # \nX O # \nX # # \n\nИгра окончена!\nПобедитель - X\n", output);
+            Assert.DoesNotContain("ХОД 6", output);
+        }
+
+        [Fact]
         public void AFullBoardWithNoLineEndsAfterMoveNine()
         {
             string output = Game.Play("X\n1 1\n1 3\n2 1\n3 2\n3 3\n", 1, 2, 2, 2, 2, 3, 3, 1);
