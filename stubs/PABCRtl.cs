@@ -38,12 +38,28 @@ namespace PABCSystem
     }
 
     // IOSystem on the console: Console.In and Console.Out as they are at each call.
+    // A line ends with "\n", "\r\n", or "\r", which is what Enter gives on a terminal.
     public class ConsoleIOSystem : IOSystem
     {
-        public int peek() { return Console.In.Peek(); }
+        // The last line ended with "\r": a "\n" right after it belongs to that line end.
+        // It is dropped at the next read, not at once, since a terminal has nothing more to read then.
+        bool afterCR;
+
+        void skip_lf()
+        {
+            if (afterCR && Console.In.Peek() == '\n') Console.In.Read();
+            afterCR = false;
+        }
+
+        public int peek()
+        {
+            skip_lf();
+            return Console.In.Peek();
+        }
 
         public char read_symbol()
         {
+            skip_lf();
             int c = Console.In.Read();
             if (c < 0) throw new EndOfStreamException("Unexpected end of input");
             return (char)c;
@@ -91,7 +107,9 @@ namespace PABCSystem
 
         public void readln()
         {
-            while (peek() >= 0 && read_symbol() != '\n') { }
+            int c = 0;
+            while (peek() >= 0 && (c = read_symbol()) != '\n' && c != '\r') { }
+            afterCR = c == '\r';
         }
 
         public void write(object obj) { Console.Out.Write(obj); }

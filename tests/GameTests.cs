@@ -62,6 +62,15 @@ namespace TicTacToe.Tests
         }
 
         [Fact]
+        public void LinesMayEndWithReturnAsFromATerminal()
+        {
+            string output = Game.Play("A\r\nX\r1 1\r2 2\r3 3\r", 1, 2, 1, 3);
+
+            Assert.Equal(2, Game.Count(output, "Введите X или O: "));
+            Assert.Contains("Победитель - X", output);
+        }
+
+        [Fact]
         public void NumbersOutsideOneToThreeAreAskedAgain()
         {
             // A row out of range, then a column out of range.
