@@ -40,9 +40,11 @@ namespace TicTacToe
             PABCSystem.PABCSystem.Read(ref column);
             PABCSystem.PABCSystem.Readln();
             }
-        if ((column < 1)||(column > 3)) while (true) 
+        while (true) 
+          {
+        if ((row < 1)||(row > 3)||(column < 1)||(column > 3)) while (true) 
             {
-            if (!((column < 1)||(column > 3)))
+            if (!((row < 1)||(row > 3)||(column < 1)||(column > 3)))
             {
               break;
             }
@@ -54,8 +56,6 @@ namespace TicTacToe
             PABCSystem.PABCSystem.Read(ref column);
             PABCSystem.PABCSystem.Readln();
             }
-        while (true) 
-          {
           if (grid[row].NullBasedArray[column-1]=='#')
             break;
           PABCSystem.PABCSystem.Writeln();

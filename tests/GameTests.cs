@@ -73,19 +73,21 @@ namespace TicTacToe.Tests
         [Fact]
         public void NumbersOutsideOneToThreeAreAskedAgain()
         {
-            // A row out of range, then a column out of range.
-            string output = Game.Play("X\n4 1\n1 0\n1 1\n2 2\n3 3\n", 1, 2, 1, 3);
+            // A row out of range, then a column out of range, then the row again.
+            string output = Game.Play("X\n4 1\n1 0\n5 1\n1 1\n2 2\n3 3\n", 1, 2, 1, 3);
 
-            Assert.Equal(2, Game.Count(output, "Числа должны быть в диапазоне от 1 до 3!"));
+            Assert.Equal(3, Game.Count(output, "Числа должны быть в диапазоне от 1 до 3!"));
             Assert.Contains("Победитель - X", output);
         }
 
         [Fact]
         public void AnOccupiedCellIsAskedAgain()
         {
-            string output = Game.Play("X\n1 1\n1 2\n2 2\n3 3\n", 1, 2, 1, 3);
+            // The cell given again is out of range.
+            string output = Game.Play("X\n1 1\n1 2\n4 2\n2 2\n3 3\n", 1, 2, 1, 3);
 
             Assert.Equal(1, Game.Count(output, "Клетка занята! Попробуйте ещё раз"));
+            Assert.Equal(1, Game.Count(output, "Числа должны быть в диапазоне от 1 до 3!"));
             Assert.Contains("X O O \n# X # \n# # X \n", output);
         }
     }
