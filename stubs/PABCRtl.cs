@@ -1,5 +1,5 @@
 // Stand-in for the PascalABC.NET runtime library (PABCRtl), which no package registry serves.
-// It holds only what src/a.cs calls: console reads and writes through PABCSystem.IOSystem,
+// It holds only what src/TicTacToe.cs calls: console reads and writes through PABCSystem.IOSystem,
 // Random, the settings that Configure() sets, and the module initializers it calls.
 using System;
 using System.Collections.Generic;
