@@ -91,8 +91,6 @@ namespace TicTacToe
     
     public static void PlayGame()
       {
-        bool bc = true;
-        
         PABCSystem.PABCSystem.Writeln("Правила игры \"Крестики-нолики\":");
         PABCSystem.PABCSystem.Writeln("Игроки по очереди ставят на свободные клетки поля 3x3 знаки (один всегда крестики, другой всегда нолики)");
         PABCSystem.PABCSystem.Writeln("Первый, выстроивший в ряд 3 своих фигуры по вертикали, горизонтали или диагонали, выигрывает");
@@ -130,7 +128,7 @@ namespace TicTacToe
         win = false;
         do        
             {     
-      PABCSystem.PABCSystem.Writeln(new object[]{"ХОД", ' ', step+1});
+      PABCSystem.PABCSystem.Writeln("ХОД", ' ', step+1);
       if (TurnFlag == 1) 
         {
           if (step == 0) PABCSystem.PABCSystem.Writeln("Первый ход ваш"); else PABCSystem.PABCSystem.Writeln("Ваш ход");
@@ -238,7 +236,7 @@ namespace TicTacToe
       for (RowIndex = 1; RowIndex <= 3; ++RowIndex) {
         for (ColumnIndex = 1; ColumnIndex <= 3; ++ColumnIndex) {
           if (Grid[RowIndex].NullBasedArray[ColumnIndex-1] == 'O') {
-            count = (byte)(count+1);
+            count += 1;
           }
         }
         if (count < 3) {
@@ -281,7 +279,7 @@ namespace TicTacToe
       for (ColumnIndex = 1; ColumnIndex <= 3; ++ColumnIndex) {
         for (RowIndex = 1; RowIndex <= 3; ++RowIndex) {
           if (Grid[RowIndex].NullBasedArray[ColumnIndex-1] == 'O') {
-            count = (byte)(count+1);
+            count += 1;
           }
         }
         if (count < 3) {
@@ -298,7 +296,7 @@ namespace TicTacToe
         }
       
     }
-        while (!(win == bc) && step < 9);
+        while (!win && step < 9);
         PABCSystem.PABCSystem.Readln();
     }
 
@@ -316,7 +314,7 @@ namespace TicTacToe
 
     public static void EnsureGrid()
     {
-      if ((object)Grid == null) Grid = new arrayOfChar();
+      if (Grid == null) Grid = new arrayOfChar();
     }
 
     public static void Main()
