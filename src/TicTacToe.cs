@@ -26,9 +26,9 @@ namespace TicTacToe
         PABCSystem.PABCSystem.Read(ref row);
         PABCSystem.PABCSystem.Read(ref column);
         PABCSystem.PABCSystem.Readln();
-        if ((row < 1)||(row > 3)) while (true) 
+        if ((row < 1)||(row > Size)) while (true) 
             {
-            if (!((row < 1)||(row > 3)))
+            if (!((row < 1)||(row > Size)))
             {
               break;
             }
@@ -42,9 +42,9 @@ namespace TicTacToe
             }
         while (true) 
           {
-        if ((row < 1)||(row > 3)||(column < 1)||(column > 3)) while (true) 
+        if ((row < 1)||(row > Size)||(column < 1)||(column > Size)) while (true) 
             {
-            if (!((row < 1)||(row > 3)||(column < 1)||(column > 3)))
+            if (!((row < 1)||(row > Size)||(column < 1)||(column > Size)))
             {
               break;
             }
@@ -72,16 +72,16 @@ namespace TicTacToe
       {
          do
             {
-            row = (byte)PABCSystem.PABCSystem.Random(1, 3);
-            column = (byte)PABCSystem.PABCSystem.Random(1, 3);
+            row = (byte)PABCSystem.PABCSystem.Random(1, Size);
+            column = (byte)PABCSystem.PABCSystem.Random(1, Size);
           } while(!(grid[row].NullBasedArray[column-1]=='#'));
       if (userChoice == 'X') grid[row].NullBasedArray[column-1] = 'O'; else grid[row].NullBasedArray[column-1] = 'X';
     }
       
     public static void arrayOutput(arrayOfChar grid, byte rowIndex, byte columnIndex)
       {
-      for (rowIndex = 1; rowIndex <= 3; rowIndex++) {
-        for (columnIndex = 1; columnIndex <= 3; columnIndex++) {
+      for (rowIndex = 1; rowIndex <= Size; rowIndex++) {
+        for (columnIndex = 1; columnIndex <= Size; columnIndex++) {
           PABCSystem.PABCSystem.Write(grid[rowIndex].NullBasedArray[columnIndex-1],' ');
         }
         PABCSystem.PABCSystem.Writeln();
@@ -114,8 +114,8 @@ namespace TicTacToe
         if (userChoice == 'X') TurnFlag = 1; else TurnFlag = 0;
         
         
-        for (RowIndex = 1; RowIndex <= 3; ++RowIndex) {
-      for (ColumnIndex = 1; ColumnIndex <= 3; ++ColumnIndex) 
+        for (RowIndex = 1; RowIndex <= Size; ++RowIndex) {
+      for (ColumnIndex = 1; ColumnIndex <= Size; ++ColumnIndex) 
         {
           Grid[RowIndex].NullBasedArray[ColumnIndex-1] = '#';       
         }                        
@@ -151,13 +151,13 @@ namespace TicTacToe
       
       count = 0;
       //victory with X
-      for (RowIndex = 1; RowIndex <= 3; ++RowIndex) {
+      for (RowIndex = 1; RowIndex <= Size; ++RowIndex) {
         if (Grid[RowIndex].NullBasedArray[RowIndex-1] == 'X') {
           count += 1;
         }
       }
       
-      if (count == 3) 
+      if (count == Size) 
         {
           PABCSystem.PABCSystem.Writeln("Игра окончена!");
           PABCSystem.PABCSystem.Writeln("Победитель - X");
@@ -166,13 +166,13 @@ namespace TicTacToe
       
       count = 0;
       //victory with O
-      for (RowIndex = 1; RowIndex <= 3; ++RowIndex) {
+      for (RowIndex = 1; RowIndex <= Size; ++RowIndex) {
         if (Grid[RowIndex].NullBasedArray[RowIndex-1] == 'O') {
           count += 1;
         }
       }
     
-      if (count == 3) 
+      if (count == Size) 
         {
           PABCSystem.PABCSystem.Writeln("Игра окончена!");
           PABCSystem.PABCSystem.Writeln("Победитель - O");
@@ -181,13 +181,13 @@ namespace TicTacToe
       
       count = 0;
       //Achieving a victory with X diagonally from left down to right to top
-      for (RowIndex = 1; RowIndex <= 3; ++RowIndex) {
-        if (Grid[RowIndex].NullBasedArray[1+3-RowIndex-1] == 'X') {
+      for (RowIndex = 1; RowIndex <= Size; ++RowIndex) {
+        if (Grid[RowIndex].NullBasedArray[1+Size-RowIndex-1] == 'X') {
           count += 1;
         }
       }
     
-      if (count == 3) 
+      if (count == Size) 
         {
           PABCSystem.PABCSystem.Writeln("Игра окончена!");
           PABCSystem.PABCSystem.Writeln("Победитель - X");
@@ -196,13 +196,13 @@ namespace TicTacToe
       
       count = 0;
       //Achieving a victory with O diagonally from left down to right to top
-      for (RowIndex = 1; RowIndex <= 3; ++RowIndex) {
-        if (Grid[RowIndex].NullBasedArray[1+3-RowIndex-1] == 'O') {
+      for (RowIndex = 1; RowIndex <= Size; ++RowIndex) {
+        if (Grid[RowIndex].NullBasedArray[1+Size-RowIndex-1] == 'O') {
           count += 1;
         }
       }
     
-      if (count == 3) 
+      if (count == Size) 
         {
           PABCSystem.PABCSystem.Writeln("Игра окончена!");
           PABCSystem.PABCSystem.Writeln("Победитель - O");
@@ -211,20 +211,20 @@ namespace TicTacToe
       
       count = 0;
       //Achieving a victory with X from left to right
-      for (RowIndex = 1; RowIndex <= 3; ++RowIndex) {
-        for (ColumnIndex = 1; ColumnIndex <= 3; ++ColumnIndex) {
+      for (RowIndex = 1; RowIndex <= Size; ++RowIndex) {
+        for (ColumnIndex = 1; ColumnIndex <= Size; ++ColumnIndex) {
           if (Grid[RowIndex].NullBasedArray[ColumnIndex-1] == 'X') {
             count += 1;
           }
         }
-        if (count < 3) {
+        if (count < Size) {
           count = 0;
         } else {
           break;
         }
       }
       
-      if (count == 3) 
+      if (count == Size) 
         {
           PABCSystem.PABCSystem.Writeln("Игра окончена!");
           PABCSystem.PABCSystem.Writeln("Победитель - X");
@@ -233,19 +233,19 @@ namespace TicTacToe
       
       count = 0;
       //Achieving a victory with O from left to right
-      for (RowIndex = 1; RowIndex <= 3; ++RowIndex) {
-        for (ColumnIndex = 1; ColumnIndex <= 3; ++ColumnIndex) {
+      for (RowIndex = 1; RowIndex <= Size; ++RowIndex) {
+        for (ColumnIndex = 1; ColumnIndex <= Size; ++ColumnIndex) {
           if (Grid[RowIndex].NullBasedArray[ColumnIndex-1] == 'O') {
             count += 1;
           }
         }
-        if (count < 3) {
+        if (count < Size) {
           count = 0;
         } else {
           break;
         }
       }
-      if (count == 3) 
+      if (count == Size) 
         {
           PABCSystem.PABCSystem.Writeln("Игра окончена!");
           PABCSystem.PABCSystem.Writeln("Победитель - O");
@@ -254,20 +254,20 @@ namespace TicTacToe
       
       count = 0;
       //Achieving a victory with X from top to bottom
-      for (ColumnIndex = 1; ColumnIndex <= 3; ++ColumnIndex) {
-        for (RowIndex = 1; RowIndex <= 3; ++RowIndex) {
+      for (ColumnIndex = 1; ColumnIndex <= Size; ++ColumnIndex) {
+        for (RowIndex = 1; RowIndex <= Size; ++RowIndex) {
           if (Grid[RowIndex].NullBasedArray[ColumnIndex-1] == 'X') {
             count += 1;
           }
         }
-        if (count < 3) {
+        if (count < Size) {
           count = 0;
         } else {
           break;
         }
       }
       
-      if (count == 3) 
+      if (count == Size) 
         {
           PABCSystem.PABCSystem.Writeln("Игра окончена!");
           PABCSystem.PABCSystem.Writeln("Победитель - X");
@@ -276,19 +276,19 @@ namespace TicTacToe
       
       count = 0;
       //Achieving a victory with O from top to bottom
-      for (ColumnIndex = 1; ColumnIndex <= 3; ++ColumnIndex) {
-        for (RowIndex = 1; RowIndex <= 3; ++RowIndex) {
+      for (ColumnIndex = 1; ColumnIndex <= Size; ++ColumnIndex) {
+        for (RowIndex = 1; RowIndex <= Size; ++RowIndex) {
           if (Grid[RowIndex].NullBasedArray[ColumnIndex-1] == 'O') {
             count += 1;
           }
         }
-        if (count < 3) {
+        if (count < Size) {
           count = 0;
         } else {
           break;
         }
       }
-      if (count == 3) 
+      if (count == Size) 
         {
           PABCSystem.PABCSystem.Writeln("Игра окончена!");
           PABCSystem.PABCSystem.Writeln("Победитель - O");
